@@ -1,0 +1,8 @@
+namespace Menus {
+	
+	// +++++++++++++++++++++++++++++++
+	public struct HighScoreData {
+		public string username;
+		public int score;
+	}
+}
