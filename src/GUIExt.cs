@@ -209,7 +209,7 @@ public static class GUIExt
 
 
 
-  public static string ColorString(string str)
+  public static string ColorString(this string str)
   {
     return ColorString(str, float.NaN);
   }
