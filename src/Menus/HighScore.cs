@@ -682,10 +682,10 @@ namespace Menus
 		{
 			IEnumerable<ParseObject> tmpObject = null;
 			Task<IEnumerable<ParseObject> > start = query.FindAsync();
-			start.ContinueWith(t => {
+			Task done = start.ContinueWith(t => {
 				tmpObject = t.Result;
 			});
-			while (!start.IsCompleted)
+			while (!done.IsCompleted)
 				yield return 0;
 
 			callback(tmpObject);
@@ -701,10 +701,10 @@ namespace Menus
 		{
 			ParseObject tmpObject = null;
 			Task<ParseObject> start = query.FirstAsync();
-			start.ContinueWith(t => {
+			Task done = start.ContinueWith(t => {
 				tmpObject = t.Result;
 			});
-			while (!start.IsCompleted)
+			while (!done.IsCompleted)
 				yield return 0;
 
 			callback(tmpObject);
