@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -23,6 +24,9 @@ namespace Tests
 
 		protected Scene()
 		{
+			// The test runner holds pool threads; the score server's continuations need one free
+			// at once, as the player's main thread leaves them.
+			ThreadPool.SetMinThreads(8, 8);
 			Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(folder, Guid.NewGuid() + ".prefs.json"));
 			Environment.SetEnvironmentVariable("PARSE_FILE", Path.Combine(folder, Guid.NewGuid() + ".parse.json"));
 			Console.SetOut(output);
