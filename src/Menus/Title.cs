@@ -45,7 +45,7 @@ namespace Menus {
 					} else {
 						return Locale.l5s60;
 					}
-				} else if (60 < score && score < 502) {
+				} else if (60 < score && score < 503) {
 					if (score < 73) {
 						return Locale.l6s72;
 					} else if (score < 86) {
