@@ -104,11 +104,11 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Clicks, in the next frame, the first button showing this text.
+		/// Clicks, in the next frame, the first button showing this text, blanks around it aside.
 		/// </summary>
 		public static void Click(string text)
 		{
-			clickText = text;
+			clickText = text.Trim();
 		}
 
 		/// <summary>
@@ -148,7 +148,7 @@ namespace UnityEngine
 			if (kind != "Button")
 				return false;
 			buttons++;
-			bool clicked = buttons == clickNumber || Plain(text) == clickText;
+			bool clicked = buttons == clickNumber || Plain(text).Trim() == clickText;
 			if (clicked) {
 				clickText = null;
 				clickNumber = 0;

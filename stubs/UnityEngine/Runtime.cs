@@ -79,7 +79,9 @@ namespace UnityEngine
 
 		static void Set(string key, object value)
 		{
-			Values()[key] = value;
+			if (Values().TryGetValue(key, out object old) && old.Equals(value))
+				return;
+			values[key] = value;
 			File.WriteAllText(file, JsonSerializer.Serialize(values));
 		}
 
