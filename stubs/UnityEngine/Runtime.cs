@@ -82,6 +82,11 @@ namespace UnityEngine
 			if (Values().TryGetValue(key, out object old) && old.Equals(value))
 				return;
 			values[key] = value;
+			Write();
+		}
+
+		static void Write()
+		{
 			File.WriteAllText(file, JsonSerializer.Serialize(values));
 		}
 
@@ -104,7 +109,7 @@ namespace UnityEngine
 		public static void DeleteKey(string key)
 		{
 			if (Values().Remove(key))
-				File.WriteAllText(file, JsonSerializer.Serialize(values));
+				Write();
 		}
 	}
 
