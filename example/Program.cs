@@ -75,13 +75,16 @@ public static class Program
 					Driver.Click(rest);
 				break;
 			case "drag":
+				string[] drag = rest.Split(' ', 2);
 				Driver.Press(Screen.width / 2f, Screen.height / 2f);
 				Step();
 				for (int i = 1; i <= 5; i++) {
-					Driver.Move(Screen.width / 2f + float.Parse(rest) * i / 5f, Screen.height / 2f);
+					Driver.Move(Screen.width / 2f + float.Parse(drag[0]) * i / 5f, Screen.height / 2f);
 					Step();
 				}
 				Driver.Release();
+				if (drag.Length > 1)
+					Driver.Click(drag[1]);
 				break;
 			case "tap":
 				Vector3 point = rest == string.Empty ? FirstDot() : new Vector3(float.Parse(rest.Split(' ')[0]), float.Parse(rest.Split(' ')[1]), 0f);

@@ -1,6 +1,7 @@
 // The score server's stand-in: a plain replacement for the Parse SDK and its server. The objects
 // live in one JSON file that PARSE_FILE names (parse.json by default), a list of rows per class;
-// it is read at first use and written after each save, and every task is complete at once.
+// it is read at first use and written after each save, and every task is complete at once. A request
+// that PARSE_FAIL names (FindAsync, FirstAsync, SaveAsync) fails, as when the connection drops.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -55,8 +56,7 @@ namespace Parse
 
 		public Task SaveAsync()
 		{
-			row = Server.Save(className, fields, row);
-			return Task.CompletedTask;
+			return Server.Request("SaveAsync", () => row = Server.Save(className, fields, row));
 		}
 	}
 
@@ -123,7 +123,7 @@ namespace Parse
 
 		public Task<IEnumerable<T>> FindAsync()
 		{
-			return Task.FromResult(Find());
+			return Server.Request("FindAsync", Find);
 		}
 
 		/// <summary>
@@ -131,7 +131,7 @@ namespace Parse
 		/// </summary>
 		public Task<T> FirstAsync()
 		{
-			return Task.FromResult(Find().FirstOrDefault());
+			return Server.Request("FirstAsync", () => Find().FirstOrDefault());
 		}
 	}
 
@@ -140,6 +140,13 @@ namespace Parse
 		static string file;
 		static Dictionary<string, List<Dictionary<string, object>>> classes;
 		static DateTime lastUpdate;
+
+		internal static Task<R> Request<R>(string name, Func<R> work)
+		{
+			if ((Environment.GetEnvironmentVariable("PARSE_FAIL") ?? string.Empty).Contains(name))
+				return Task.FromException<R>(new IOException("no connection to the score server"));
+			return Task.FromResult(work());
+		}
 
 		internal static List<Dictionary<string, object>> Rows(string className)
 		{

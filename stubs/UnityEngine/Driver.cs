@@ -153,7 +153,7 @@ namespace UnityEngine
 				clickText = null;
 				clickNumber = 0;
 			}
-			return clicked;
+			return clicked && Event.current.type != EventType.Used;
 		}
 
 		static string Plain(string text)

@@ -13,7 +13,7 @@ namespace UnityEngine
 		public static GUISkin skin = new GUISkin();
 
 		/// <summary>
-		/// True once, in the frame that Driver was asked to click it.
+		/// True once, in the frame that Driver was asked to click it, unless that frame's event was used.
 		/// </summary>
 		public static bool Button(Rect position, string text) { return Driver.Record("Button", text); }
 
