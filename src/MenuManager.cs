@@ -133,6 +133,7 @@ public class MenuManager : MonoBehaviour {
 
 		if (Input.GetMouseButtonDown(0)) {
 			mouseDownPos = Input.mousePosition;
+			isSwipeDragging = false;
 		}
 
 		if (Input.GetMouseButton(0)) {
@@ -187,7 +188,6 @@ public class MenuManager : MonoBehaviour {
 
 				panTarget -= mouseTotalOffsetX;
 			}
-			isSwipeDragging = false;
 		}
 
 		// Eases about 5 times per second towards the target, so releases and clicks animate

@@ -19,7 +19,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ArrowsAndDragsTurnThePagesAndStopAtBothEnds()
+		public void ArrowsAndDragsTurnThePagesStopAtBothEndsAndADragPressesNoButton()
 		{
 			Start();
 			MenuManager manager = game.GetComponent<MenuManager>();
@@ -43,6 +43,9 @@ namespace Tests
 			Do("click ►");
 			Assert.Equal(1, manager.currentMenuIndex);
 			Assert.DoesNotContain("DrawTexture: []", Driver.screen);
+			Do("drag -300 [BtnPlay]");
+			Assert.Equal(2, manager.currentMenuIndex);
+			Assert.Equal(GUIState.Title, game.guiState);
 		}
 
 		[Fact]
