@@ -63,7 +63,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void SubmitAsksForANameWritesTheScoreAndHandsTheOldScoreToItsLastName()
+		public void SubmitAsksForANameWritesTheScoreAndHandsTheOldScoreToItsLastNameButNotAfterAFailedQuery()
 		{
 			Server(new[] { Row("Zed", 30) }, new[] { Row("Old", 30, "2026-01-01T00:00:00Z"), Row("Zed", 30, "2026-02-01T00:00:00Z") });
 			Game.highScore = 40;
@@ -74,6 +74,13 @@ namespace Tests
 			Do("type Zed");
 			Assert.Equal(new[] { "►", "Confirm", "Cancel", "Change Name" }, buttons);
 			Shows("Label: Zed", "Label: Score: 40");
+			Environment.SetEnvironmentVariable("PARSE_FAIL", "FirstAsync");
+			Do("click Confirm");
+			Shows("Label: New score failed to submit.\n Please check connection.");
+			Assert.Equal(30, Find("GameScore", "username", "Zed").Single().Get<int>("score"));
+			Environment.SetEnvironmentVariable("PARSE_FAIL", null);
+			Do("wait 3");
+			Do("click Submit Score");
 			Do("click Confirm");
 			Shows("Label: New score submitted successfully.");
 			Do("wait 3");

@@ -29,6 +29,7 @@ namespace Tests
 			ThreadPool.SetMinThreads(8, 8);
 			Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(folder, Guid.NewGuid() + ".prefs.json"));
 			Environment.SetEnvironmentVariable("PARSE_FILE", Path.Combine(folder, Guid.NewGuid() + ".parse.json"));
+			Environment.SetEnvironmentVariable("PARSE_FAIL", null);
 			Console.SetOut(output);
 		}
 

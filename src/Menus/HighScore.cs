@@ -471,7 +471,7 @@ namespace Menus
 			})); 
 			
 			if (highScoreList == null) {
-				StartUpdatingHighScore(start, count);
+				StartUpdatingScoreHistory(start, count);
 				yield break;
 			}
 
@@ -555,14 +555,23 @@ namespace Menus
 			submitResultMessage = string.Empty;
 
 			ParseObject userObject = null;
+			bool answered = false;
 
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("GameScore").WhereEqualTo("username", username);
 			yield return game.StartCoroutine 
 				(DoQueryFirst
 			(query, delegate(ParseObject parseObject) { 
 				userObject = parseObject;
+				answered = true;
 			})); 
 			
+			if (!answered) {
+				submitResultMessage = Locale.submitMsgFail;
+				yield return new WaitForSeconds(4f);
+				isSubmittingScore = false;
+				yield break;
+			}
+
 			if (userObject == null) {
 				//create new user				
 				userObject = new ParseObject("GameScore");
@@ -613,12 +622,21 @@ namespace Menus
 			//QUERY
 			ParseObject lastActiveScoreNameObject = null;
 
+			answered = false;
 			query = ParseObject.GetQuery("LastActiveScoreNames").WhereEqualTo("score", Game.highScore);
 			yield return game.StartCoroutine 
 				(DoQueryFirst
 			(query, delegate(ParseObject parseObject) { 
 				lastActiveScoreNameObject = parseObject;
+				answered = true;
 			})); 
+
+			if (!answered) {
+				submitResultMessage = Locale.submitMsgFail;
+				yield return new WaitForSeconds(4f);
+				isSubmittingScore = false;
+				yield break;
+			}
 
 			if (lastActiveScoreNameObject == null) {
 				lastActiveScoreNameObject = new ParseObject("LastActiveScoreNames");
@@ -630,44 +648,51 @@ namespace Menus
 
 			while (!lastActiveScoreNameSaveTask.IsCompleted)
 				yield return 0;
+			bool failed = lastActiveScoreNameSaveTask.Exception != null;
 
 
 			//QUERY
 			ParseObject previousLastActiveScoreNameObject = null;
 
+			answered = false;
 			query = ParseObject.GetQuery("LastActiveScoreNames").WhereEqualTo("score", previousScore);
 			yield return game.StartCoroutine 
 				(DoQueryFirst
 			(query, delegate(ParseObject parseObject) { 
 				previousLastActiveScoreNameObject = parseObject;
+				answered = true;
 			})); 
+			failed |= !answered;
 
 			if (previousLastActiveScoreNameObject != null) {
 				//restore to last active name
 				//QUERY
 				ParseObject previousScoreObject = null;
 
+				answered = false;
 				query = ParseObject.GetQuery("GameScore").OrderByDescending("updatedAt").WhereEqualTo("score", previousScore);
 				yield return game.StartCoroutine 
 					(DoQueryFirst
 				(query, delegate(ParseObject parseObject) { 
 					previousScoreObject = parseObject;
+					answered = true;
 				})); 
 
 				if (previousScoreObject != null)
 					previousLastActiveScoreNameObject ["username"] = previousScoreObject["username"];
-				else
+				else if (answered)
 					previousLastActiveScoreNameObject ["username"] = null;
 
 				Task task = previousLastActiveScoreNameObject.SaveAsync();
 
 				while (!task.IsCompleted)
 					yield return 0;
+				failed |= !answered || task.Exception != null;
 			}
 
 			Debug.Log("Done Submitting");
 
-			submitResultMessage = Locale.submitMsg;
+			submitResultMessage = failed ? Locale.submitMsgFail : Locale.submitMsg;
 			yield return new WaitForSeconds(4f);
 			isSubmittingScore = false;
 		}
@@ -707,7 +732,9 @@ namespace Menus
 			while (!done.IsCompleted)
 				yield return 0;
 
-			callback(tmpObject);
+			// A failed query calls back nothing, so that callers tell it from no row.
+			if (done.Exception == null)
+				callback(tmpObject);
 		}
 		#endregion
 
