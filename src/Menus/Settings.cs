@@ -156,7 +156,7 @@ namespace Menus {
 				// selector's count of 2 is meant to hold.
 				soundState = GUIExt.LayoutIntSelector3(soundState, 2, GUIExt.ColorString(soundText[soundState])
 				                                     , GUI.skin.GetStyle("Score").normal.textColor);
-				soundState = GUIExt.LayoutIntSelector2(soundState, soundLabels[soundState].width, soundLabels[soundState],soundLabels[soundState].width);
+				soundState = GUIExt.LayoutIntSelector2(soundState, soundLabels[soundState].width, soundLabels[soundState],soundLabels[soundState].height);
 				GUILayout.FlexibleSpace();
 			GUILayout.EndHorizontal();
 		
