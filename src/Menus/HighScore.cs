@@ -22,7 +22,7 @@ namespace Menus
 		private int startHighScoreGet = 0;
 		private ScoreDisplayMode scoreDisplayMode = ScoreDisplayMode.HighScores;
 		private List<HighScoreData> scores = new List<HighScoreData>();
-		private int currentUserScoreIndex = -1;
+		private int currentUserScore = -1;
 
 		private bool hasMoreScoresNext = true;
 		private string submitResultMessage = string.Empty;
@@ -179,7 +179,7 @@ namespace Menus
 				if (scoreDisplayMode == ScoreDisplayMode.HighScores) {
 					GUILayout.BeginHorizontal(GUILayout.MaxWidth(centered_width));
 					bool pressedRow = false;
-					if (data.score == currentUserScoreIndex)
+					if (data.score == currentUserScore)
 						pressedRow |= GUILayout.Button(GUIExt.ColorString(data.username), scoreButton, GUILayout.Width(centered_width * 0.78f));
 					else
 						pressedRow |= GUILayout.Button(data.username, scoreButton, GUILayout.Width(centered_width * 0.78f));
@@ -393,9 +393,9 @@ namespace Menus
 				Debug.Log("userObject = " + userObject);
 			})); 
 
-			currentUserScoreIndex = -1;
+			currentUserScore = -1;
 			if (userObject != null)
-				currentUserScoreIndex = userObject.Get<int>("score");
+				currentUserScore = userObject.Get<int>("score");
 
 			query = ParseObject.GetQuery("LastActiveScoreNames").WhereNotEqualTo("username", null).OrderByDescending("score").Skip(start).Limit(count + 1);
 			yield return game.StartCoroutine(DoQuery(query, delegate(IEnumerable<ParseObject> parseObject) { 
@@ -424,7 +424,7 @@ namespace Menus
 				HighScoreData scoreData = new HighScoreData();
 				scoreData.username = myUser;
 				scoreData.score = myScore;
-				if (myScore == currentUserScoreIndex)
+				if (myScore == currentUserScore)
 					scoreData.username = username;
 
 				scores.Add(scoreData);
