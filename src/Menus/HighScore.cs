@@ -375,7 +375,6 @@ namespace Menus
 			Debug.Log("Updating High Scores" + Game.highScore);
 			isUpdatingScore = true;
 			//QUERY
-			System.Collections.Generic.IEnumerable<ParseObject> parseObjects = null;
 			List<ParseObject> highScoreList = null;
 			ParseObject userObject = null;
 
@@ -398,12 +397,11 @@ namespace Menus
 				currentUserScore = userObject.Get<int>("score");
 
 			query = ParseObject.GetQuery("LastActiveScoreNames").WhereNotEqualTo("username", null).OrderByDescending("score").Skip(start).Limit(count + 1);
-			yield return game.StartCoroutine(DoQuery(query, delegate(IEnumerable<ParseObject> parseObject) { 
+			yield return game.StartCoroutine(DoQuery(query, delegate(IEnumerable<ParseObject> parseObjects) { 
 
-				if (parseObject != null) {
-					parseObjects = parseObject;
+				if (parseObjects != null) {
 					highScoreList = parseObjects.ToList();
-					Debug.Log("parseObject = " + parseObject + " highScoreList = " + highScoreList);
+					Debug.Log("parseObject = " + parseObjects + " highScoreList = " + highScoreList);
 				}
 				else 
 					Debug.Log("High score parseObject is null.");
@@ -457,14 +455,12 @@ namespace Menus
 		{
 			isUpdatingScore = true;
 			//QUERY
-			IEnumerable<ParseObject> parseObjects = null;
 			List<ParseObject> highScoreList = null;
 
 			ParseQuery<ParseObject> query = ParseObject.GetQuery("GameScore").WhereEqualTo("score", scoreHistoryScore).OrderByDescending("updatedAt").Skip(start).Limit(count + 1);
-			yield return game.StartCoroutine(DoQuery(query, delegate(IEnumerable<ParseObject> parseObject) { 
+			yield return game.StartCoroutine(DoQuery(query, delegate(IEnumerable<ParseObject> parseObjects) { 
 
-				if (parseObject != null) {
-					parseObjects = parseObject;
+				if (parseObjects != null) {
 					highScoreList = parseObjects.ToList();
 				}
 					
