@@ -113,7 +113,7 @@ public class MenuManager : MonoBehaviour {
 		currentMenu = title;
 		
 		// The skin is copied before font sizes are changed so the shared asset is not altered.
-		skin = Instantiate( skin ) as GUISkin;
+		skin = Instantiate( skin );
 		skin.button.fontSize = Mathf.RoundToInt( skin.button.fontSize * scaleFactor );
 		// At scale 2.0 a 30 px label becomes round(30 * 2 / 1.5) = 40 px.
 		skin.label.fontSize = Mathf.RoundToInt( skin.label.fontSize * scaleFactor / 1.5f );

@@ -89,8 +89,8 @@ namespace Menus {
 					// space.
 					if (titleG) {	
 						// Calculates new size due to changed screen resolution
-						float width  = (float)titleG.width  * manager.scaleFactor /2f;
-						float height = (float)titleG.height * manager.scaleFactor /2f;
+						float width  = titleG.width  * manager.scaleFactor /2f;
+						float height = titleG.height * manager.scaleFactor /2f;
 						Rect rect = GUILayoutUtility.GetRect(width, height, GUILayout.Width(width), GUILayout.Height(height));
 						GUI.DrawTexture(rect, titleG);
 					}
@@ -105,8 +105,8 @@ namespace Menus {
 					// drawn, chosen by the highest threshold reached: 24, 60, 117 or 292.
 					if (Game.savRnds < 2 && Game.highScore > 23){
 					if (Game.highScore < 60) {
-						float widthB24  = (float)btnB24.width  * manager.scaleFactorIcon;
-						float heightB24 = (float)btnB24.height * manager.scaleFactorIcon;
+						float widthB24  = btnB24.width  * manager.scaleFactorIcon;
+						float heightB24 = btnB24.height * manager.scaleFactorIcon;
 						rectB24 = GUILayoutUtility.GetRect(widthB24, heightB24, GUILayout.Width(widthB24), GUILayout.Height(heightB24));
 						if (GUI.Button(rectB24, btnB24)) {
 							game.StartNew24();
@@ -114,8 +114,8 @@ namespace Menus {
 						}
 					} else if (Game.highScore >= 60) {
 						if (Game.highScore < 117){
-							float widthB60  = (float)btnB60.width  * manager.scaleFactorIcon;
-							float heightB60 = (float)btnB60.height * manager.scaleFactorIcon;
+							float widthB60  = btnB60.width  * manager.scaleFactorIcon;
+							float heightB60 = btnB60.height * manager.scaleFactorIcon;
 							rectB60 = GUILayoutUtility.GetRect(widthB60, heightB60, GUILayout.Width(widthB60), GUILayout.Height(heightB60));
 							if (GUI.Button(rectB60, btnB60)) {
 								game.StartNew60();
@@ -123,16 +123,16 @@ namespace Menus {
 							}
 						} else if (Game.highScore >= 117){
 							if (Game.highScore < 292) {
-								float widthB117  = (float)btnB117.width  * manager.scaleFactorIcon;
-								float heightB117 = (float)btnB117.height * manager.scaleFactorIcon;
+								float widthB117  = btnB117.width  * manager.scaleFactorIcon;
+								float heightB117 = btnB117.height * manager.scaleFactorIcon;
 								rectB117 = GUILayoutUtility.GetRect(widthB117, heightB117, GUILayout.Width(widthB117), GUILayout.Height(heightB117));
 								if (GUI.Button(rectB117, btnB117)) {
 									game.StartNew117();
 									game.GetComponent<AudioSource>().PlayOneShot(game.dotAudio[4]);
 								}
 							} else {
-								float widthB292  = (float)btnB292.width  * manager.scaleFactorIcon;
-								float heightB292 = (float)btnB292.height * manager.scaleFactorIcon;
+								float widthB292  = btnB292.width  * manager.scaleFactorIcon;
+								float heightB292 = btnB292.height * manager.scaleFactorIcon;
 								rectB292 = GUILayoutUtility.GetRect(widthB292, heightB292, GUILayout.Width(widthB292), GUILayout.Height(heightB292));
 								if (GUI.Button(rectB292, btnB292)) {
 									game.StartNew292();
@@ -148,8 +148,8 @@ namespace Menus {
 					// The resume button replaces the play button once savRnds reaches 2; both call
 					// StartNewGame, which is expected to decide whether to resume.
 					if(Game.savRnds < 2){
-						float widthP  = (float)btnPlay.width  * manager.scaleFactorIcon;
-						float heightP = (float)btnPlay.height * manager.scaleFactorIcon;
+						float widthP  = btnPlay.width  * manager.scaleFactorIcon;
+						float heightP = btnPlay.height * manager.scaleFactorIcon;
 						playRect = GUILayoutUtility.GetRect(widthP, heightP, GUILayout.Width(widthP), GUILayout.Height(heightP));
 						if (GUI.Button(playRect, btnPlay)) {
 							game.StartNewGame();
@@ -157,8 +157,8 @@ namespace Menus {
 						}
 					}
 					else{
-						float widthS  = (float)btnSaved.width  * manager.scaleFactorIcon;
-						float heightS = (float)btnSaved.height * manager.scaleFactorIcon;
+						float widthS  = btnSaved.width  * manager.scaleFactorIcon;
+						float heightS = btnSaved.height * manager.scaleFactorIcon;
 						savedRect = GUILayoutUtility.GetRect(widthS, heightS, GUILayout.Width(widthS), GUILayout.Height(heightS));
 						if (GUI.Button(savedRect, btnSaved)) {
 							game.StartNewGame();
@@ -166,8 +166,8 @@ namespace Menus {
 						}
 					}
 					GUILayout.FlexibleSpace();
-					float widthT  = (float)btnTut.width  * manager.scaleFactorIcon;
-					float heightT = (float)btnTut.height * manager.scaleFactorIcon;
+					float widthT  = btnTut.width  * manager.scaleFactorIcon;
+					float heightT = btnTut.height * manager.scaleFactorIcon;
 					tutRect = GUILayoutUtility.GetRect(widthT, heightT, GUILayout.Width(widthT), GUILayout.Height(heightT));
 					if (GUI.Button(tutRect, btnTut)) {
 						manager.PlayTutorialVideo();
