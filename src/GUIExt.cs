@@ -30,15 +30,14 @@ public static class GUIExt
 	static List<Color> dotColors;
 	static GUIExt()
 	{
-		var c = new List<Color>();
-		c.Add(new Color(0.875f, 0.631f, 0.235f, 1f));
+		dotColors = new List<Color>();
+		dotColors.Add(new Color(0.875f, 0.631f, 0.235f, 1f));
 		// Multiplying a Color scales alpha too, so these entries hold 0.9 alpha.
-		c.Add(new Color(0.853f, 0.833f, 0.257f, 1f) * 0.9f);
-		c.Add(new Color(0.6921f, 0.89f, 0.52199996f, 1f) * 0.9f);
-		c.Add(new Color(0.553f, 0.804f, 0.82f, 1f));
-		c.Add(new Color(0.875f, 0.635f, 0.733f, 1f));
-		c.Add(new Color(0.843f, 0.447f, 0.467f, 1f));
-		dotColors = c;
+		dotColors.Add(new Color(0.853f, 0.833f, 0.257f, 1f) * 0.9f);
+		dotColors.Add(new Color(0.6921f, 0.89f, 0.52199996f, 1f) * 0.9f);
+		dotColors.Add(new Color(0.553f, 0.804f, 0.82f, 1f));
+		dotColors.Add(new Color(0.875f, 0.635f, 0.733f, 1f));
+		dotColors.Add(new Color(0.843f, 0.447f, 0.467f, 1f));
 
 	}
 
@@ -252,7 +251,7 @@ public static class GUIExt
 
     colorizedStringLookup.Add(key, ret);
 
-    return sb.ToString();
+    return ret;
   }//End of ColorString
 
   public static void ClearColorStringCache()
@@ -263,15 +262,13 @@ public static class GUIExt
   public static string Color32ToHex(Color32 color)
   {
     byte[] bytes = new byte[4] {color.r, color.g, color.b, color.a};
-    string hex = BitConverter.ToString(bytes).Replace("-", string.Empty).ToLower();
-    return hex;
+    return BitConverter.ToString(bytes).Replace("-", string.Empty).ToLower();
   }
 
   public static string Color32ToHexNoAlpha(Color32 color)
   {
     byte[] bytes = new byte[3] {color.r, color.g, color.b};
     // Alpha is always emitted as opaque "ff".
-    string hex = BitConverter.ToString(bytes).Replace("-", string.Empty).ToLower() + "ff";
-    return hex;
+    return BitConverter.ToString(bytes).Replace("-", string.Empty).ToLower() + "ff";
   }
 }//End of GUIExt
